@@ -105,6 +105,7 @@ public class MainMenu : MonoBehaviour {
 		}else{
 			//else set it off
 			musicButton.texture = musicOff;
+			musicPlayer.volume = 0;
 		}
 		//finds out if its the first time the player has played the game, if so shows ad, else wont
 		if(PlayerPrefs.GetInt("lastloadedLevel") == 0){
