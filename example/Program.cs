@@ -1,6 +1,7 @@
 // Plays the Unity host's part: builds the main-menu scene, sends Start, then a frame for each tap
 // named on the command line, and runs the level that a tap loads.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 public static class Program {
@@ -33,13 +34,12 @@ public static class Program {
 		GameObject menuObject = new GameObject("MainMenu");
 		menuObject.AddComponent<AudioSource>().clip = new AudioClip { name = "click" };
 		MainMenu menu = menuObject.AddComponent<MainMenu>();
-		menu.resumeText = Element<GUIText>("resumeText", 0.15f, 0.8f);
-		menu.levelNumber = Element<GUIText>("levelNumber", 0.5f, 0.45f);
-		menu.levelNumberShadow = Element<GUIText>("levelNumberShadow", 0.5f, 0.45f);
-		menu.title = Element<GUIText>("title", 0.2f, 0.95f);
-		menu.titleShadow = Element<GUIText>("titleShadow", 0.2f, 0.95f);
-		menu.moreGamesText = Element<GUIText>("moreGamesText", 0.1f, 0.25f);
-		menu.rateText = Element<GUIText>("rateText", 0.6f, 0.25f);
+		// No text is touched, so where the texts lie does not matter here.
+		foreach (FieldInfo field in typeof(MainMenu).GetFields()) {
+			if (field.FieldType == typeof(GUIText)) {
+				field.SetValue(menu, Element<GUIText>(field.Name, 0, 0));
+			}
+		}
 		menu.background = Element<GUITexture>("background", 0, 0);
 		menu.resume = Element<GUITexture>("resume", 0.05f, 0.75f);
 		menu.back = Element<GUITexture>("back", 0.05f, 0.5f);
@@ -71,7 +71,7 @@ public static class Program {
 			case "rate": return menu.rateButton;
 			case "music": return menu.musicButton;
 		}
-		throw new ArgumentException("no button " + tap + "; taps: resume back forward play moregames rate music policy");
+		throw new ArgumentException("no button " + tap);
 	}
 
 	// One frame with a single touch in the middle of the button.

@@ -3,14 +3,9 @@
 using UnityEngine;
 
 public class AdsObject : MonoBehaviour {
-
 	void CacheInterstitialNew() { Debug.Log("ad CacheInterstitialNew"); }
-
 	void ShowAdsMainMenu() { Debug.Log("ad ShowAdsMainMenu"); }
-
 	void Show_More_Apps() { Debug.Log("ad Show_More_Apps"); }
-
 	void CacheChartboostStartupAd() { Debug.Log("ad CacheChartboostStartupAd"); }
-
 	void ShowChartboostStartupAd() { Debug.Log("ad ShowChartboostStartupAd"); }
 }

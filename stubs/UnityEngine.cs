@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -43,7 +44,7 @@ namespace UnityEngine {
 			foreach (Component component in components.ToArray()) {
 				MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (method != null) {
-					method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, null, null);
+					method.Invoke(component, null);
 				}
 			}
 		}
@@ -118,9 +119,7 @@ namespace UnityEngine {
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
 		public Vector2 GetTextureOffset(string name) {
-			Vector2 offset;
-			offsets.TryGetValue(name, out offset);
-			return offset;
+			return offsets.GetValueOrDefault(name);
 		}
 
 		public void SetTextureOffset(string name, Vector2 offset) {
@@ -224,22 +223,11 @@ namespace UnityEngine {
 	// line, which is read back at the next start.
 	public static class PlayerPrefs {
 		const string file = "PlayerPrefs.txt";
-		static readonly Dictionary<string, int> values = Load();
-
-		static Dictionary<string, int> Load() {
-			Dictionary<string, int> loaded = new Dictionary<string, int>();
-			if (File.Exists(file)) {
-				foreach (string line in File.ReadAllLines(file)) {
-					string[] pair = line.Split('=');
-					loaded[pair[0]] = int.Parse(pair[1]);
-				}
-			}
-			return loaded;
-		}
+		static readonly Dictionary<string, int> values = !File.Exists(file) ? new Dictionary<string, int>() :
+			File.ReadAllLines(file).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]));
 
 		public static int GetInt(string key, int defaultValue = 0) {
-			int value;
-			return values.TryGetValue(key, out value) ? value : defaultValue;
+			return values.GetValueOrDefault(key, defaultValue);
 		}
 
 		public static void SetInt(string key, int value) {
@@ -247,11 +235,7 @@ namespace UnityEngine {
 		}
 
 		public static void Save() {
-			List<string> lines = new List<string>();
-			foreach (KeyValuePair<string, int> pair in values) {
-				lines.Add(pair.Key + "=" + pair.Value);
-			}
-			File.WriteAllLines(file, lines);
+			File.WriteAllLines(file, values.Select(pair => pair.Key + "=" + pair.Value));
 		}
 
 		public static void DeleteAll() {
