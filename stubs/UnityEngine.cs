@@ -142,7 +142,7 @@ namespace UnityEngine {
 		public TouchPhase phase;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended }
 
 	// The host sets the size; a 720 by 1280 phone at first.
 	public static class Screen {
